@@ -10,7 +10,7 @@ public class PoolManager : SigleManger< PoolManager>
     public GameObject poolObject; //这个是总的集合父物体
 
     //对外提供的方法，用来获取从池子中获取东西
-    public GameObject spwnObj(GameObject obj, string name, Transform parent)
+    public GameObject spwnObj(GameObject obj, string name, Transform parent = null)
     {
         // Each name keys its own PoolData; only the queue matching the spawn method is checked, so
         // the same name can hold different kinds of objects.
