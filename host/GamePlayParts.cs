@@ -57,7 +57,7 @@ static partial class Scenes
         slot.slot_image = Marker(name + "Image", slot.transform).transform;
         Circle(slot.gameObject, 0.7f);
         Input(slot.gameObject, false, down: Calls(Call(slot, "equipt_Action"), Call(slot, "Unlock_damage_state")));
-        if (autoFill is (Object, string, object) call) Listen(slot.auto_fill, call);
+        if (autoFill.HasValue) Listen(slot.auto_fill, autoFill.Value);
         if (kind == Equipment_Name.豌豆槽)
         {
             slot.Plan = Plant("PeaPlant", item, slot.plant_point, slot);

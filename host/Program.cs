@@ -108,7 +108,10 @@ public class Host
                 return;
         }
         Input.SetMouse(mouse, button);
+        var loads = Engine.SceneLoads;
         Frames(1);
+        // A scene loaded in that frame gets its first frame too, so that its Start has run.
+        if (Engine.SceneLoads != loads) Frames(1);
     }
 
     public static string Look(GameObject g)

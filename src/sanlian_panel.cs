@@ -43,11 +43,13 @@ public class sanlian_panel : MonoBehaviour
         }
     }
     /// <summary>
-    /// Called at the end of the animation; it pays only if the flag read at click time was false.
+    /// Called at the end of the animation; it pays only if the saved flag is still false, so a
+    /// claim that trigger_sanlian already paid is not paid again.
     /// </summary>
     public void complite_anim()
     {
         is_play = false;
+        complite_sanlian = System_ArchiveData_StoreData.Instance.get_sanlian();
         if (!complite_sanlian)
         {
             complite_sanlian_text.SetActive(true);

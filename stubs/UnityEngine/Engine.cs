@@ -27,6 +27,7 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by the game's callbacks, logged as the engine would.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
         public static string ActiveScene { get; private set; }
+        public static int SceneLoads { get; private set; }
 
         public static void RegisterScene(string name, Action setup) => scenes[name] = setup;
 
@@ -108,6 +109,8 @@ namespace UnityEngine
 
         /// <summary>The first active object of that name, as the host's commands address them.</summary>
         public static GameObject Find(string name) => objects.FirstOrDefault(g => g.name == name && !g.destroyed && g.activeInHierarchy);
+        /// <summary>Every live component of that type on an active object, in creation order.</summary>
+        public static T[] All<T>() => components.Where(c => c is T && !c.destroyed && c.go.activeInHierarchy).Cast<T>().ToArray();
 
         // ---------- coroutines ----------
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -225,6 +228,7 @@ namespace UnityEngine
             Log("scene " + name);
             foreach (var g in objects.Where(g => g.transform.parent is null && !g.kept).ToList()) DestroyNow(g);
             ActiveScene = name;
+            SceneLoads++;
             loading = true;
             try { setup(); }
             finally { loading = false; }
