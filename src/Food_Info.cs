@@ -100,8 +100,7 @@ public class Food_Info : MonoBehaviour
     /// </summary>
     public void complite_Hit()
     {
-        // Once set, is_hit stays true until the object is reinitialised elsewhere; nothing here
-        // clears it.
+        // Stays true until set_dont_fill resets the wrap for its next use.
         is_hit = true;
     }
 
@@ -114,6 +113,7 @@ public class Food_Info : MonoBehaviour
     {
         //重置数值
         unfill_shawema = false;
+        is_hit = false;
         // Reset before rebuilding so a reused item keeps no fillings from its last use.
         dont_fill_part.SetActive(false);
         dont_fills.Clear();
