@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-static partial class Scenes
+public static partial class Scenes
 {
     public const float CounterY = 1.3f, CustomerY = 3f;
 

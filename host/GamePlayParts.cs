@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-static partial class Scenes
+public static partial class Scenes
 {
     const float TopRow = -1.5f, BottomRow = -4.5f;
 

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static Build;
 
-static partial class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {

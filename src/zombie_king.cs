@@ -306,6 +306,7 @@ public class zombie_king : MonoBehaviour
        if (Time.time < last_stage_CD + stage_CD) return;
        if(is_foot_state && Complite_zombie >= Max_Zombie)
         {
+           on_Run_action = false;
            change_body_part();
            cur_state = zombie_state.shoot_ice;
            stage_CD = 5;

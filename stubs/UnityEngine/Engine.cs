@@ -185,8 +185,8 @@ namespace UnityEngine
             frame++;
             Time.unscaledDeltaTime = step;
             Time.deltaTime = step * Time.timeScale;
-            Time.time += Time.deltaTime;
-            Time.unscaledTime += step;
+            Time.timeAsDouble += Time.deltaTime;
+            Time.unscaledTimeAsDouble += step;
             Input.NextFrame();
 
             foreach (var c in components.ToList())
@@ -250,7 +250,7 @@ namespace UnityEngine
             Physics2D.Clear();
             Errors.Clear();
             pendingScene = null;
-            Time.time = Time.unscaledTime = 0;
+            Time.timeAsDouble = Time.unscaledTimeAsDouble = 0;
             Time.timeScale = 1;
             Input.SetMouse(Vector3.zero, false);
         }
@@ -295,8 +295,9 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
+        internal static double timeAsDouble, unscaledTimeAsDouble;
+        public static float time => (float)timeAsDouble;
+        public static float unscaledTime => (float)unscaledTimeAsDouble;
         public static float timeScale { get; set; } = 1;
     }
 
