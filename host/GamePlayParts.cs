@@ -117,7 +117,7 @@ public static partial class Scenes
         var grill = Equip<Equipment_cook_slot>("Grill", Equipment_Name.烤盘, 3, TopRow, "cook", true, new[] { "burst" });
         for (int i = 0; i < 3; i++)
         {
-            var marker = Marker("GrillSpot" + i, grill.transform, i - 1, 0, false);
+            var marker = Marker("GrillSpot" + i, grill.transform, i - 1, 0);
             Add<shader_trigger>(marker, s => { s.cook_slot = grill; s.number = i; });
             Circle(marker, 0.3f, true);
             grill.shawema_shader.Add(marker);

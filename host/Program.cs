@@ -42,8 +42,11 @@ public class Host
     {
         if (words.Length >= 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x))
             return new Vector3(x, F(words[2]));
-        return Named(words[1])?.transform.position;
+        return Named(Rest(words))?.transform.position;
     }
+
+    // A name may hold spaces ("Main Camera"): the rest of the line.
+    static string Rest(string[] words) => string.Join(" ", words.Skip(1));
 
     static GameObject Named(string name)
     {
@@ -73,7 +76,7 @@ public class Host
                 break;
             case "release": button = false; break;
             case "click":
-                Named(words[1])?.GetComponent<Button>()?.onClick.Invoke();
+                Named(Rest(words))?.GetComponent<Button>()?.onClick.Invoke();
                 break;
             case "slide":
                 var target = Named(words[1]);
@@ -97,7 +100,7 @@ public class Host
                 foreach (var ch in string.Join(" ", words.Skip(2))) field.ProcessCharacter(ch);
                 break;
             case "look":
-                var g = Named(words[1]);
+                var g = Named(Rest(words));
                 if (g != null) Engine.Output.WriteLine(Look(g));
                 return;
             case "screen":

@@ -88,7 +88,7 @@ public static partial class Scenes
         Set(anim, "middelPosit_Curve", new[] { (RectTransform)Ui("CurveMiddle", canvas, 0, 2).transform });
         Set(anim, "isMove_Curve_PrescribedRoute", true);
         Set(anim, "objectNumber_Curve", 3);
-        Set(anim, "object_Curve", Image("CurveCoin", canvas, -4, -4, false).gameObject);
+        Set(anim, "object_Curve", Image("CurveCoin", canvas, -4, -4).gameObject);
         Set(anim, "value_TargetScale", new Vector3(2, 2, 1));
         foreach (var m in new[] { "Move_TargetPosition_ToCurrent", "Move_TargetPosition_ToTarget", "Move_Curve", "Move_Around_Start",
                      "Move_Aroun_Reset", "Scale_Up", "Scale_Reset", "Scale_ToTarget", "Shake" })
@@ -97,6 +97,8 @@ public static partial class Scenes
         var textAnim = Add<UI_Animation_Text>(Obj("TextAnimation"));
         Set(textAnim, "duration", 1f);
         Set(textAnim, "text_ChangeValue", Add<TextMeshProUGUI>(Ui("CountText", canvas)));
+        Set(textAnim, "changeValue_Start", 0f);
+        Set(textAnim, "changeValue_End", 100f);
         Set(textAnim, "text_Fade", Add<TextMeshProUGUI>(Ui("FadeText", canvas), t => t.text = "fade"));
         foreach (var m in new[] { "Text_ChangeValue", "FadeTextTo_InOnEnable", "FadeTextTo_InDisable", "FadeTextTo_InOnEnable_1", "FadeTextTo_InDisable_1" })
             Button(m, canvas, Call(textAnim, m));

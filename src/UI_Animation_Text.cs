@@ -16,8 +16,8 @@ public class UI_Animation_Text : MonoBehaviour
     [SerializeField] bool isText_ChangeValue;
     [SerializeField] TextMeshProUGUI text_ChangeValue;
 
-    float changeValue_Start;
-    float changeValue_End;
+    [SerializeField] float changeValue_Start;
+    [SerializeField] float changeValue_End;
 
     public void Text_ChangeValue()
     {
