@@ -29,8 +29,10 @@ public abstract class Fresh : IDisposable
 
     public void Dispose()
     {
+        var errors = string.Join("\n", Engine.Errors);
         Engine.Reset();
         Engine.Output = Console.Out;
         Directory.Delete(SaveDir, true);
+        Assert.True(errors == "", "the game threw: " + errors);
     }
 }

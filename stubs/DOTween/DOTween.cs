@@ -14,7 +14,7 @@ namespace DG.Tweening
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
 
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad }
+    public enum Ease { OutQuad, InOutQuad }
     public enum ShakeRandomnessMode { Full, Harmonic }
     public enum PathType { Linear, CatmullRom }
     public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
@@ -35,13 +35,7 @@ namespace DG.Tweening
         internal float Eased(float p)
         {
             if (curve != null) return curve.Evaluate(p);
-            switch (ease)
-            {
-                case Ease.Linear: return p;
-                case Ease.InQuad: return p * p;
-                case Ease.InOutQuad: return p < 0.5f ? 2 * p * p : 1 - 2 * (1 - p) * (1 - p);
-                default: return 1 - (1 - p) * (1 - p);
-            }
+            return ease == Ease.InOutQuad ? (p < 0.5f ? 2 * p * p : 1 - 2 * (1 - p) * (1 - p)) : 1 - (1 - p) * (1 - p);
         }
 
         // Returns false once finished.

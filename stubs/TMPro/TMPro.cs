@@ -38,7 +38,7 @@ namespace TMPro
     {
         [field: SerializeField] public string text { get; set; } = "";
         public TMP_InputValidator inputValidator;
-        public int caretPosition;
+        int caretPosition;
 
         /// <summary>One typed character: through the validator when there is one.</summary>
         public void ProcessCharacter(char ch)

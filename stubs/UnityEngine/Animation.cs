@@ -42,8 +42,6 @@ namespace UnityEngine
             return clip;
         }
 
-        public string PlayingClip => playing?.parameter;
-
         public void SetTrigger(string name)
         {
             parameters[name] = true;

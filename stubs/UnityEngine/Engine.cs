@@ -183,7 +183,6 @@ namespace UnityEngine
         public static void Step(float step)
         {
             frame++;
-            Time.unscaledDeltaTime = step;
             Time.deltaTime = step * Time.timeScale;
             Time.timeAsDouble += Time.deltaTime;
             Time.unscaledTimeAsDouble += step;
@@ -294,7 +293,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         internal static double timeAsDouble, unscaledTimeAsDouble;
         public static float time => (float)timeAsDouble;
         public static float unscaledTime => (float)unscaledTimeAsDouble;

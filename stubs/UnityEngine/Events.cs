@@ -73,24 +73,12 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
-        UnityAction runtime;
-        public void AddListener(UnityAction call) => runtime += call;
-        public void Invoke()
-        {
-            runtime?.Invoke();
-            InvokePersistent(new object[0]);
-        }
+        public void Invoke() => InvokePersistent(new object[0]);
     }
 
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        UnityAction<T0> runtime;
-        public void AddListener(UnityAction<T0> call) => runtime += call;
-        public void Invoke(T0 arg0)
-        {
-            runtime?.Invoke(arg0);
-            InvokePersistent(new object[] { arg0 });
-        }
+        public void Invoke(T0 arg0) => InvokePersistent(new object[] { arg0 });
     }
 }

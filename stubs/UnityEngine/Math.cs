@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine's math types (vectors, colours, rects, Mathf, Random, AnimationCurve),
 // written from the game's calls.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -18,7 +17,7 @@ namespace UnityEngine
         public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        internal float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator -(Vector3 a) => new Vector3(-a.x, -a.y, -a.z);
@@ -34,7 +33,7 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Cross(Vector3 a, Vector3 b) =>
             new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
+        internal static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
         public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
@@ -96,31 +95,13 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public struct Keyframe
-    {
-        public float time, value;
-        public Keyframe(float time, float value) { this.time = time; this.value = value; }
-    }
-
-    [Serializable]
     public class AnimationCurve
     {
-        public List<Keyframe> keys = new List<Keyframe>();
-        public AnimationCurve(params Keyframe[] keys) { this.keys.AddRange(keys); }
-        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) =>
-            new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
-        // Piecewise linear between the keys.
-        public float Evaluate(float t)
-        {
-            if (keys.Count == 0) return 0;
-            if (t <= keys[0].time) return keys[0].value;
-            for (int i = 1; i < keys.Count; i++)
-                if (t <= keys[i].time)
-                {
-                    var a = keys[i - 1]; var b = keys[i];
-                    return a.value + (b.value - a.value) * (t - a.time) / (b.time - a.time);
-                }
-            return keys[keys.Count - 1].value;
-        }
+        [SerializeField] float t0, v0, t1 = 1, v1 = 1;
+        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
+            new AnimationCurve { t0 = timeStart, v0 = valueStart, t1 = timeEnd, v1 = valueEnd };
+        // A straight line between the two keys.
+        public float Evaluate(float time) =>
+            time <= t0 ? v0 : time >= t1 ? v1 : v0 + (v1 - v0) * (time - t0) / (t1 - t0);
     }
 }

@@ -87,7 +87,7 @@ namespace UnityEngine
             component = GetComponent<T>();
             return component != null;
         }
-        public T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
+        internal T[] GetComponents<T>() => components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray();
     }
 
     public class Component : Object
@@ -107,7 +107,7 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         [field: SerializeField] public bool enabled { get; set; } = true;
-        public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
+        internal bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -140,8 +140,6 @@ namespace UnityEngine
         public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
         public Vector3 forward { get => m_Forward; set => m_Forward = value; }
         public Transform parent { get => m_Parent; set => SetParent(value); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
         public void SetParent(Transform newParent, bool worldPositionStays)
