@@ -63,7 +63,7 @@ namespace UnityEngine
     public struct LayerMask
     {
         static readonly string[] names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "equip", "zombie", "coin", "cook", "shawe" };
-        public static int NameToLayer(string layerName) => System.Array.IndexOf(names, layerName) is int i && layerName != "" ? i : -1;
+        public static int NameToLayer(string layerName) => layerName == "" ? -1 : System.Array.IndexOf(names, layerName);
         public static int GetMask(params string[] layerNames) =>
             layerNames.Select(NameToLayer).Where(i => i >= 0).Aggregate(0, (m, i) => m | 1 << i);
     }
