@@ -55,8 +55,8 @@ public class Host
         return g;
     }
 
-    static Vector3 mouse;
-    static bool button;
+    Vector3 mouse;
+    bool button;
 
     /// <summary>Runs one command line.</summary>
     public void Run(string line)

@@ -46,7 +46,7 @@ public static partial class Scenes
         var canvas = Ui("Canvas", null).transform;
         var menu = Add<menu_control>(Obj("Menu"));
         menu.title_rect = (RectTransform)Ui("Title", canvas, 0, 4).transform;
-        ((RectTransform)menu.title_rect).rect = new Rect(0, 0, 600, 200);
+        menu.title_rect.rect = new Rect(0, 0, 600, 200);
         menu.newgame_btn = Button("NewGame", canvas, Call(menu, "load_scene_normal")).gameObject;
         menu.continue_btn = Button("Continue", canvas, Call(menu, "load_scene_normal")).gameObject;
         Button("King", canvas, Call(menu, "load_scene_zombieking"));
