@@ -48,15 +48,13 @@ public class Plan_shoot : MonoBehaviour
             parent_slot = slot;
             item = _item;
             target = _target;
-            // This overload uses equip_lv as a zero-based index with no clamp, unlike the one
-            // above.
-            an.SetInteger("lv",equip_lv);
+            an.SetInteger("lv",equip_lv - 1 < 0 ? 0 : equip_lv - 1);
             if (lv_modle != null && lv_modle.Count > 0) {
                 foreach (var item in lv_modle)
                 {
                     item.SetActive(false);
                 }
-                lv_modle[equip_lv ].SetActive(true);
+                lv_modle[equip_lv-1 < 0 ? 0 : equip_lv -1].SetActive(true);
             }
         }
         gameObject.SetActive(true);

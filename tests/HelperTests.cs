@@ -61,6 +61,7 @@ public class HelperTests : Play
         Assert.InRange(title.localPosition.y, 2.01f, 3.99f);
         Wait(0.35f);
         Assert.Null(Named("MoveTarget"));
+        Assert.Equal(new Vector3(0, 4), title.localPosition);
         Click("Move_TargetPosition_ToCurrent");
         Wait(0.6f);
         Assert.Equal(new Vector3(0, 4), title.localPosition);

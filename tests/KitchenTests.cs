@@ -40,6 +40,11 @@ public class KitchenTests : Play
         Assert.Equal(9, Slot("PeaSlot").Itme_Count);
         Assert.True(Slot("PeaSlot").Plan.gameObject.activeSelf);
         Assert.Equal(0, Slot("CornSlot").Itme_Count);
+
+        Click("Pea");
+        Wait(1);
+        var plan = Slot("PeaSlot").Plan;
+        Assert.Equal(new[] { "PeaPlantLv3" }, plan.lv_modle.Where(m => m.activeSelf).Select(m => m.name));
     }
 
     [Fact]

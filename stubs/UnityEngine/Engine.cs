@@ -196,9 +196,9 @@ namespace UnityEngine
                 }
             foreach (var c in components.ToList())
                 if (c is MonoBehaviour mb && mb.started && !mb.destroyed && mb.isActiveAndEnabled) Send(mb, "Update");
+            DG.Tweening.DOTween.Step(Time.deltaTime);
             foreach (var co in coroutines.ToList())
                 if (coroutines.Contains(co) && co.lastFrame != frame && Time.time >= co.resumeAt) Resume(co);
-            DG.Tweening.DOTween.Step(Time.deltaTime);
             foreach (var a in components.OfType<Animator>().ToList())
                 if (!a.destroyed && a.isActiveAndEnabled) a.Step(Time.deltaTime);
             foreach (var c in components.ToList())
