@@ -48,13 +48,15 @@ public class Plan_shoot : MonoBehaviour
             parent_slot = slot;
             item = _item;
             target = _target;
-            an.SetInteger("lv",equip_lv - 1 < 0 ? 0 : equip_lv - 1);
+            // Levels count from 1; the models and "lv" from 0, as in the overload above.
+            equip_lv = equip_lv - 1 < 0 ? 0 : equip_lv - 1;
+            an.SetInteger("lv",equip_lv);
             if (lv_modle != null && lv_modle.Count > 0) {
                 foreach (var item in lv_modle)
                 {
                     item.SetActive(false);
                 }
-                lv_modle[equip_lv-1 < 0 ? 0 : equip_lv -1].SetActive(true);
+                lv_modle[equip_lv ].SetActive(true);
             }
         }
         gameObject.SetActive(true);
