@@ -120,7 +120,7 @@ public static partial class Scenes
             var marker = Marker("GrillSpot" + i, grill.transform, i - 1, 0);
             Add<shader_trigger>(marker, s => { s.cook_slot = grill; s.number = i; });
             Circle(marker, 0.3f, true);
-            grill.shawema_shader.Add(marker);
+            grill.shawema_shader.Add(Marker("GrillGlow" + i, marker.transform, 0, 0, false));
         }
         Circle(grill.gameObject, 1.3f, true);
         Input(grill.gameObject, false, down: Calls(Call(grill, "Unlock_damage_state")));

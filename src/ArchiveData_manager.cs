@@ -13,8 +13,9 @@ public class ArchiveData_manager : SigleManger_Mono<ArchiveData_manager>
 
         // Kept across scene loads.
         DontDestroyOnLoad(this);
-        // Data is assigned only when no save loads; otherwise it stays at its serialized value.
-        if (Archidata_system.Load<AchiveData>(Fill_name) == null)
+        // Data takes the saved progress; the defaults only when no save loads.
+        Data = Archidata_system.Load<AchiveData>(Fill_name);
+        if (Data == null)
         {
             //还没有对当前数据类初始化赋值，赋值系统默认值
             Data = new AchiveData();

@@ -88,7 +88,7 @@ public class Coin : MonoBehaviour
         else
         {
             // Runs once on landing: enables the collider and pickup, because can_Get starts false.
-            if (!can_Get)
+            if (!can_Get && is_inite)
             {
                 audio_play.playe_audio_flow_volum("pay");
                 can_Get = true;
@@ -109,6 +109,7 @@ public class Coin : MonoBehaviour
         audio_play.playe_audio_flow_volum("coin");
         an.SetBool("flip_X", true);
         can_Get = false;
+        is_inite = false;
         colider.enabled = false;
         transform.DOMove(SigleManger_Mono<Game_Manager>.Instance.coin_return_point, 1).onComplete += () =>
         {

@@ -176,13 +176,13 @@ public class Equip_Water_match : Equipment_Base
         }
         
             if (had_caco_Cup == true) {
-                // The value grows by deltaTime/fill_time yet is compared with fill_time, so a full
-                // cup takes fill_time squared seconds, e.g. 1.2 × 1.2 = 1.44 s.
+                // The value grows by deltaTime and is compared with fill_time, so a full cup takes
+                // fill_time seconds.
                 if (fill_Caco_Value < fill_time) {
                     if (an.GetBool("fill_coca") == false) {
                         an.SetBool("fill_coca",true);
                     }
-                    fill_Caco_Value += Time.deltaTime / fill_time;
+                    fill_Caco_Value += Time.deltaTime;
                     coca_Cup.water_obj.fill_wate = true;
                     if (fill_Caco_Value >= fill_time) {
                         an.SetBool("fill_coca",false);
@@ -231,7 +231,7 @@ public class Equip_Water_match : Equipment_Base
                 if (an.GetBool("fill_coca") == false) {
                     an.SetBool("fill_coca",true);
                 }
-                fill_Caco_Value += Time.deltaTime / fill_time;
+                fill_Caco_Value += Time.deltaTime;
                 coca_Cup.water_obj.fill_wate = true;
                 if (fill_Caco_Value >= fill_time) {
                     an.SetBool("fill_coca",false);
@@ -257,7 +257,7 @@ public class Equip_Water_match : Equipment_Base
                 if (an.GetBool("fill_coffe") == false) {
                     an.SetBool("fill_coffe",true);
                 }
-                fill_coffe_Value += Time.deltaTime / fill_time;
+                fill_coffe_Value += Time.deltaTime;
                 coffe_Cup.water_obj.fill_wate = true;
                 if (fill_coffe_Value >= fill_time) {
                     an.SetBool("fill_coffe",false);
@@ -355,13 +355,12 @@ public class Equip_Water_match : Equipment_Base
     {
         base.destroy_Item();
         is_put = false;
-        // Only one cup is returned here; when both are present the coffee cup stays.
         if (had_caco_Cup) {
             had_caco_Cup = false;
             coca_Cup.Return_food();
             an.SetBool("fill_coca",false);
         }
-        else if (had_coffe_Cup) {
+        if (had_coffe_Cup) {
             had_coffe_Cup = false;
             coffe_Cup.Return_food();
             an.SetBool("fill_coffe",false);

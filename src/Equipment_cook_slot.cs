@@ -37,8 +37,7 @@ public class Equipment_cook_slot : Equipment_Base
         // Inite_equipt creates these here, so Update must not read Burst_shawema before is_inite
         // is set.
         Burst_shawema = new Queue<int>();
-        // -1 means no slot is highlighted. The exit handler resets to this value, but
-        // shader_trigger resets to 0.
+        // -1 means no slot is highlighted. The exit handlers reset to this value.
         put_number = -1;
         cook_shawemas = new com_shawema[3];
         is_inite = true;

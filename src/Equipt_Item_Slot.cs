@@ -46,7 +46,7 @@ public class Equipt_Item_Slot : Equipment_Base
         SigleManger_Mono<Zombie_Manager>.Instance.Up_Spawn_Cd(equipment_lv*0.05f);
         SigleManger<EventManager>.instatnce.AddEvent<Transform>("Clear_Slot" + equip_name.ToString(), Clear_Slot);
         // At level 3 the pea slot starts shooting automatically.
-        if (data.Equit_Lv==3&& equip_name== Equipment_Name.豌豆槽)
+        if (data.Equit_Lv==3&& equip_name== Equipment_Name.豌豆槽 && Plan != null)
         {
             is_auto = true;
             Plan.an.SetBool("shoot", true);

@@ -261,8 +261,8 @@ public class Food_Info : MonoBehaviour
     public void Item_Fly()
     {
         stop_Drag();
-        // Random.Range with ints excludes the max, so the sideways offset is only -1 or 0.
-        Vector3 pos = transform.position + Vector3.down * 5 + Vector3.right * Random.Range(-1, 1);
+        // Random.Range with ints excludes the max, so the sideways offset is -1, 0 or 1.
+        Vector3 pos = transform.position + Vector3.down * 5 + Vector3.right * Random.Range(-1, 2);
         transform.DOJump(pos, Random.Range(3f, 5f), 1, 1).onComplete += () =>
         {
             // After the jump the item goes back to the pool without firing a serve event.

@@ -287,11 +287,11 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
 
     public void load_game_scene_next()
     {
-        // This also advances the saved day, on top of the advance already done when the round
-        // ended.
+        // Sets the same day the round end saved; the king clock bonus is added only if the round
+        // end has not already saved it.
         int tempday = int.Parse(day.text) + 1;
         PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(tempday);
-        if (SigleManger_Mono<Zombie_Manager>.Instance.is_zombie_king)
+        if (SigleManger_Mono<Zombie_Manager>.Instance.is_zombie_king && !is_end)
         {
             PersistentSingleton<System_ArchiveData_StoreData>.Instance.add_zombieking_clock(5);
         }

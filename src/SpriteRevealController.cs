@@ -24,6 +24,12 @@ public class SpriteRevealController : MonoBehaviour
     }
 
 
+    // The own copy is not freed with the object.
+    void OnDestroy()
+    {
+        Destroy(material);
+    }
+
     // Start is called before the first frame update
     void Start()
     {

@@ -42,5 +42,9 @@ public class Target_screen : MonoBehaviour
             float width = designWH / screenWH;
             camera.rect = new Rect((1 - width) / 2, 0, width, 1);
         }
+        else
+        {
+            camera.rect = new Rect(0, 0, 1, 1);
+        }
     }
 }

@@ -54,7 +54,7 @@ public class UI_Animation_Text : MonoBehaviour
         // 保存原始颜色
         Color originalColor = text_Fade.color;
         // 设置文字颜色为透明
-        text_Fade.color = new Color(1f, 1f, 1f, 0f);
+        text_Fade.color = new Color(originalColor.r, originalColor.g, originalColor.b, 0f);
         // 使用 DOTween 动画将透明度从 0 平滑地变为 1
         text_Fade.DOColor(new Color(originalColor.r, originalColor.g, originalColor.b, 1f), duration);
     }
@@ -71,7 +71,7 @@ public class UI_Animation_Text : MonoBehaviour
         // 保存原始颜色
         Color originalColor = text_Fade.color;
         // 设置文字颜色为透明
-        text_Fade.color = new Color(1f, 1f, 1f, 0f);
+        text_Fade.color = new Color(originalColor.r, originalColor.g, originalColor.b, 0f);
         // 使用 DOTween 动画将透明度从 0 平滑地变为 1
         text_Fade.DOColor(new Color(originalColor.r, originalColor.g, originalColor.b, 1f), duration);
     }

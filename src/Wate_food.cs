@@ -59,9 +59,8 @@ public class Wate_food : MonoBehaviour
         if (!fill_wate)
             return;
         player_fill_audio();
-        // cur_time is divided by fill_time here and again below, so t reaches 1 after fill_time
-        // squared seconds: fill_time 2 gives 4 s.
-        cur_time += Time.deltaTime / fill_time;
+        // t reaches 1 after fill_time seconds.
+        cur_time += Time.deltaTime;
         float t = Mathf.Clamp01(cur_time / fill_time);
         fill_mask.transform.localPosition = Vector3.up * (water_value * (1 - t));
         // Clamp01 makes t exactly 1 once done, so the equality test is reliable.

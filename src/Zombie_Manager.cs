@@ -283,7 +283,7 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
 
         if (day > up_rate_day)
         {
-            float sum = up_rate_day / day * up_rate_day;
+            float sum = (float)up_rate_day / day * up_rate_day;
 
             foreach (var item in zombie_list)
             {

@@ -14,6 +14,7 @@ public class Zombie_Snow : Zombie_Base
     public override void inite_Zombie(int counter_id)
     {
         base.inite_Zombie(counter_id);
+        is_Complite_Order = false;
         gameObject.layer = LayerMask.NameToLayer("zombie");
     }
 

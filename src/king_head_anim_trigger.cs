@@ -63,13 +63,13 @@ public class king_head_anim_trigger : MonoBehaviour
 
     /// <summary>
     /// If the menu was finished during the skill, complite_order_state skipped the switch back to
-    /// the body, so the switch happens here instead.
+    /// the body, so the switch happens here instead, unless that menu ended the level.
     /// </summary>
     public void exit_skill_state()
     {
         on_skill_state = false;
         zombie_parent.on_Run_action = false;
-        if (is_complite_order) zombie_parent.Complite_head_state();
+        if (is_complite_order && !is_over) zombie_parent.Complite_head_state();
     }
 
     public void complite_exit_state()
@@ -101,6 +101,8 @@ public class king_head_anim_trigger : MonoBehaviour
         }
         food_cavans.SetActive(true);
         on_skill_state = false;
+        // A skill set while the head was hidden never plays, so its busy flag is cleared here.
+        zombie_parent.on_Run_action = false;
     }
 
     /// <summary>
@@ -266,10 +268,10 @@ public class king_head_anim_trigger : MonoBehaviour
                                 target = cur_shawams;
                             }
 
-                            if (target != null) target = cur_shawams;
+                            if (target != null) break;
                         }
                     }
-                    target = order_menu.Find(i => i.food_name == food_type.沙威玛);
+                    if (target == null) target = order_menu.Find(i => i.food_name == food_type.沙威玛);
                 }
                 else
                 {
@@ -278,9 +280,10 @@ public class king_head_anim_trigger : MonoBehaviour
                         if (!cur_shawams.is_unfill_shawema)
                         {
                             target = cur_shawams;
+                            break;
                         }
                     }
-                    target = order_menu.Find(i => i.food_name == food_type.沙威玛);
+                    if (target == null) target = order_menu.Find(i => i.food_name == food_type.沙威玛);
                 }
                 target.food_icon.color = complite_color;
                 target.food_name = food_type.NUll;

@@ -12,7 +12,7 @@ public class shader_trigger : MonoBehaviour
     {
          if (collision.gameObject.layer==LayerMask.NameToLayer("shawe"))
          {
-            this.gameObject.SetActive(true);
+            cook_slot.shawema_shader[number].SetActive(true);
             cook_slot.put_number = number;
             Debug.Log("enter");
          }
@@ -22,9 +22,9 @@ public class shader_trigger : MonoBehaviour
     {
         if (collision.gameObject.layer == LayerMask.NameToLayer("shawe"))
         {
-            this.gameObject.SetActive(false);
-            // Leaving sets the value to 0, not -1. This matches slot 0's number.
-            cook_slot.put_number = 0;
+            cook_slot.shawema_shader[number].SetActive(false);
+            // Leaving sets -1, no slot, as the grill's own exit handler does.
+            cook_slot.put_number = -1;
             Debug.Log("exite");
         }
     }

@@ -214,8 +214,8 @@ public class shawema : MonoBehaviour  //每个函饼身上的挂载的脚本
     public void Item_fly()  //函饼被扔飞的情况
     {
         IS_inite = false;
-        // The int Random.Range gives an offset of only -1 or 0.
-        Vector3 drop_point = transform.position + Vector3.down * 5 + Vector3.right * Random.Range(-1, 1); //计算掉落点
+        // The int Random.Range gives an offset of -1, 0 or 1.
+        Vector3 drop_point = transform.position + Vector3.down * 5 + Vector3.right * Random.Range(-1, 2); //计算掉落点
         transform.DOJump(drop_point, Random.Range(3f, 5f), 1, 1).onComplete += () =>
         {
             return_pool(); //跳动结束后回到对象池

@@ -17,8 +17,9 @@ public class Zombie_Tank : Zombie_Base
 
     public void spawn_thief()
     {
-        drop_thief_point.x *= zombie_sprite ? -1 : 1;
-        SigleManger_Mono<Zombie_Manager>.Instance.tank_spawn_thief(transform.position + drop_thief_point);
+        Vector3 point = drop_thief_point;
+        point.x *= zombie_sprite.flipX ? -1 : 1;
+        SigleManger_Mono<Zombie_Manager>.Instance.tank_spawn_thief(transform.position + point);
     }
 
 

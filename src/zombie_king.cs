@@ -248,18 +248,19 @@ public class zombie_king : MonoBehaviour
     public void shoot_ice_state()
     {
         if (on_Run_action) return;
-        on_Run_action = true;
         Head_anim.SetTrigger("frezon");
-        // Ice and fire alternate on each turn.
+        // Ice and fire alternate on each turn. Change_state clears on_Run_action, so it is set
+        // after; exit_skill_state clears it when the skill ends.
         Change_state(zombie_state.shoot_fire);
+        on_Run_action = true;
     }
 
     public void shoot_fire_state()
     {
         if (on_Run_action) return;
-        on_Run_action = true;
         Head_anim.SetTrigger("fire");
         Change_state(zombie_state.shoot_ice);
+        on_Run_action = true;
     }
 
     public void reset_pation_slider()

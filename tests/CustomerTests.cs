@@ -46,6 +46,21 @@ public class CustomerTests : Play
     }
 
     [Fact]
+    public void A_swept_coin_is_collected_once_though_the_pointer_follows_it()
+    {
+        Start("game_play");
+        Find<Spawn_Manager>().Spawn_Coin(new Vector3(0, 4.3f), false);
+        Wait(1);
+        var coin = All<Coin>().Single();
+        Run("press " + P(coin.transform.position));
+        for (int i = 0; i < 5; i++) Run("move " + P(coin.transform.position));
+        Run("release");
+        Wait(1.5f);
+        Assert.Single(Output.ToString().Split('\n'), l => l.Trim() == "sound coin");
+        Assert.Equal("2$", TextOf("CoinText"));
+    }
+
+    [Fact]
     public void A_customer_left_waiting_grows_angry_and_leaves_unpaid()
     {
         Start("game_play");

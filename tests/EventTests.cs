@@ -97,7 +97,7 @@ public class EventTests : Play
         var tank = Arrive(zombie_type.坦克);
         tank.Cur_argue_Value = 59.9f;
         Wait(1);
-        Assert.NotNull(Named("FlyingThief(Clone)"));
+        Assert.True(Named("FlyingThief(Clone)").transform.position.x > tank.transform.position.x);
         Wait(2.5f);
         Assert.Single(All<Zombie_Thief>());
     }
@@ -139,6 +139,22 @@ public class EventTests : Play
         Assert.Single(All<Coin>());
         Sweep();
         Assert.Equal("2$", TextOf("CoinText"));
+
+        // Reused for the next arrival and left unserved, it can't be taken.
+        for (int i = 0; i < 60 && !snow.Is_Wait; i++) Wait(0.5f);
+        Assert.True(snow.Is_Wait);
+        snow.Cur_argue_Value = 99.9f;
+        Wait(1.5f);
+        Tap(snow.transform.position);
+        Assert.Single(Output.ToString().Split('\n'), l => l.Trim() == "sound hit");
+    }
+
+    [Fact]
+    public void Past_up_rate_day_every_kind_spawns_more_often()
+    {
+        Save.set_day(11);
+        Start("game_play");
+        Assert.All(Zombies.zombie_list, z => Assert.Equal(10 + 10f / 11 * 10, z.spawn_rate, 3));
     }
 
     [Fact]

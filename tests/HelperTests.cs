@@ -84,6 +84,7 @@ public class HelperTests : Play
         Assert.Equal(0.762f, rect.width, 3);
         Assert.Equal((1 - rect.width) / 2, rect.x, 5);
         Run("screen 1920 1080");
+        Assert.Equal(new Rect(0, 0, 1, 1), Camera.main.rect);
     }
 
     [Fact]
@@ -112,6 +113,11 @@ public class HelperTests : Play
         Run("move 0 -1");
         Run("move 0 -0.9");
         Assert.DoesNotContain(Find<Equipment_cook_slot>().shawema_shader, s => s.activeSelf);
+        Run("move " + P(Named("GrillSpot1").transform.position));
+        Assert.Equal(1, Find<Equipment_cook_slot>().put_number);
+        Assert.True(Find<Equipment_cook_slot>().shawema_shader[1].activeSelf);
+        Run("move 0 -0.9");
+        Assert.Equal(-1, Find<Equipment_cook_slot>().put_number);
         Assert.NotNull(Named("TableSpot0"));
         Run("release");
         Assert.Null(Named("TableSpot0"));

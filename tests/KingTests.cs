@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,12 @@ public class KingTests : Play
         Assert.NotNull(Named("KingOrder"));
         Assert.Equal(2, Head.order_menu.Count(i => i.food_name == food_type.沙威玛));
         Assert.Equal(8, Head.order_menu.Count);
+        var wraps = Head.order_menu.Where(i => i.food_name == food_type.沙威玛).ToList();
+        wraps[0].Set_Data(food_type.沙威玛, wraps[0].food_icon, creat_Item.玉米);
+        wraps[1].Set_Data(food_type.沙威玛, wraps[1].food_icon, creat_Item.卷心菜);
+        Assert.True(Head.Get_Item(food_type.沙威玛, new List<creat_Item> { creat_Item.卷心菜 }, true));
+        Assert.Equal(food_type.沙威玛, wraps[0].food_name);
+        Assert.Equal(food_type.NUll, wraps[1].food_name);
 
         var equipment = Find<Equipment_Manager>().Has_equipment;
         WaitFor(() => equipment.Any(e => e.is_fire), 20);
@@ -75,6 +82,22 @@ public class KingTests : Play
 
         WaitFor(() => King.is_foot_state, 20);
         Assert.Equal(1, Head.stage_lv);
+    }
+
+    [Fact]
+    public void Head_patience_running_out_during_a_skill_waits_for_its_end()
+    {
+        Start();
+        Click("King");
+        WaitFor(() => Head != null, 120, ServeHelpers);
+        Wait(0.6f);
+        King.cur_argue_time = King.argue_time - 0.05f;
+        King.last_stage_CD = -100;
+        Wait(0.5f);
+        Assert.False(King.is_foot_state);
+        Wait(1.5f);
+        Assert.Contains(Find<Equipment_Manager>().Has_equipment, e => e.is_fire);
+        Assert.True(King.is_foot_state);
     }
 
     // Serves the head's whole menu through its own order check.
@@ -124,6 +147,8 @@ public class KingTests : Play
         Assert.NotNull(Named("EndPanel"));
         Assert.True(Printed("sound defend"));
         Assert.Equal(5, Save.get_zombie_clock());
+        Click("NextDay");
+        Assert.Equal(4, Save.get_zombie_clock());
     }
 
     [Fact]

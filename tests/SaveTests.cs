@@ -83,18 +83,20 @@ public class SaveTests : Fresh
     [Fact]
     public void ArchiveData_manager_makes_the_save_file_and_hands_out_copies()
     {
+        Save.set_day(5);
         ArchiveData_manager manager = null;
         Engine.RegisterScene("save_test", () => manager = new GameObject("ArchiveData_manager").AddComponent<ArchiveData_manager>());
         Engine.LoadNow("save_test");
         Engine.Step(1f / 60);
         Assert.True(Archidata_system.SaveFileExists(manager.Fill_name));
         Assert.Same(manager, ArchiveData_manager.Instance);
+        Assert.Equal(5, manager.Data.day);
 
         var copy = manager.Load_Data();
         copy.day = 42;
         copy.item_list[0].itemLevel = 3;
         var again = manager.Load_Data();
-        Assert.Equal(1, again.day);
+        Assert.Equal(5, again.day);
         Assert.Equal(0, again.item_list[0].itemLevel);
         manager.Save_Data(copy);
         Assert.Equal(42, manager.Load_Data().day);

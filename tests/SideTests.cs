@@ -179,9 +179,10 @@ public class DishTests : Play
         Assert.False(cup.inpute.Can_Drag);
 
         Run("press Drinks");
-        Wait(2.5f);
+        Wait(1.6f);
         Run("release");
         Assert.True(cup.inpute.Can_Drag);
+        Assert.Equal(0, cup.water_obj.fill_mask.transform.localPosition.y, 3);
         Drag(cup.transform.position, customer.transform.position);
         Assert.Null(drinks.coca_Cup);
         Assert.Equal(4, customer.Sum_cost);
@@ -198,6 +199,12 @@ public class DishTests : Play
         Assert.Equal(water_type.coffe, drinks.coffe_Cup.water);
         Assert.True(drinks.coca_Cup.inpute.Can_Drag);
         Assert.True(drinks.coffe_Cup.inpute.Can_Drag);
+
+        // Burning takes both cups back.
+        drinks.Fire_Item();
+        Wait(drinks.Burst_time + 1.2f);
+        Assert.False(drinks.had_caco_Cup);
+        Assert.False(drinks.had_coffe_Cup);
     }
 
     [Fact]
