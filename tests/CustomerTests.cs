@@ -56,7 +56,7 @@ public class CustomerTests : Play
         for (int i = 0; i < 5; i++) Run("move " + P(coin.transform.position));
         Run("release");
         Wait(1.5f);
-        Assert.Single(Output.ToString().Split('\n'), l => l.Trim() == "sound coin");
+        Assert.Equal(1, Times("sound coin"));
         Assert.Equal("2$", TextOf("CoinText"));
     }
 

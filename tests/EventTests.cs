@@ -146,7 +146,7 @@ public class EventTests : Play
         snow.Cur_argue_Value = 99.9f;
         Wait(1.5f);
         Tap(snow.transform.position);
-        Assert.Single(Output.ToString().Split('\n'), l => l.Trim() == "sound hit");
+        Assert.Equal(1, Times("sound hit"));
     }
 
     [Fact]

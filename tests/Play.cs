@@ -60,5 +60,6 @@ public abstract class Play : Fresh
     protected static T[] All<T>() => Engine.All<T>();
     protected static GameObject Named(string name) => Engine.Find(name);
     protected static string TextOf(string name) => Named(name).GetComponent<Text>().text;
-    protected bool Printed(string line) => Output.ToString().Split('\n').Any(l => l.Trim() == line);
+    protected int Times(string line) => Output.ToString().Split('\n').Count(l => l.Trim() == line);
+    protected bool Printed(string line) => Times(line) > 0;
 }
