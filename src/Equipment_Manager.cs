@@ -126,15 +126,15 @@ public class Equipment_Manager : SigleManger_Mono<Equipment_Manager>
     {
         List<Vector3> points = new List<Vector3>();
         name = new List<Equipment_Name>();
-        List<Equipt_Item_Slot> equip_slot_frezon = new List<Equipt_Item_Slot>(equip_slot);
+        List<Equipt_Item_Slot> remaining_slots = new List<Equipt_Item_Slot>(equip_slot);
         int index = 0;
         // Picks three distinct slots; needs at least three in equip_slot.
         for (int i = 0; i < 3; i++)
         {
-            index = Random.Range(0, equip_slot_frezon.Count);
-            points.Add(equip_slot_frezon[index].transform.position);
-            name.Add(equip_slot_frezon[index].equip_name);
-            equip_slot_frezon.RemoveAt(index);
+            index = Random.Range(0, remaining_slots.Count);
+            points.Add(remaining_slots[index].transform.position);
+            name.Add(remaining_slots[index].equip_name);
+            remaining_slots.RemoveAt(index);
         }
         return points;
 

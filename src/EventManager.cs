@@ -90,11 +90,11 @@ public class EventManager : SigleManger<EventManager>
         // Dictionary keys are unique, so the loop runs the matching entry exactly once.
         if (EventDic.ContainsKey(name))
         {
-            foreach (var VARIABLE in EventDic)
+            foreach (var pair in EventDic)
             {
-                if (VARIABLE.Key == name)
+                if (pair.Key == name)
                 {
-                    (VARIABLE.Value as EventAction).action?.Invoke();
+                    (pair.Value as EventAction).action?.Invoke();
              }
             }
         }

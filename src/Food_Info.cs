@@ -156,7 +156,7 @@ public class Food_Info : MonoBehaviour
             {
                 // In king mode each collider is tried as the king trigger first, then as an
                 // ordinary zombie.
-                if (col.TryGetComponent<king_head_anim_trigger>(out king_head_anim_trigger zombie) && sell_food(zombie))
+                if (col.TryGetComponent<king_head_anim_trigger>(out king_head_anim_trigger king) && sell_food(king))
                 {
                     switch (type)
                     {
@@ -173,7 +173,7 @@ public class Food_Info : MonoBehaviour
                     // Return after the first accepting customer so one item is never served twice.
                     return;
                 }
-                if (col.TryGetComponent<Zombie_Base>(out Zombie_Base zombie1) && sell_food(zombie1))
+                if (col.TryGetComponent<Zombie_Base>(out Zombie_Base zombie) && sell_food(zombie))
                 {
                     switch (type)
                     {

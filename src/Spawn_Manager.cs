@@ -289,14 +289,14 @@ public class Spawn_Manager : SigleManger_Mono<Spawn_Manager>
 
         // Each non-ying coin is worth 2 and each ying coin 1. Example: Cost 5 gives 2 gold coins
         // (4) plus 1 ying coin (1).
-        int diadomd_count = Cost / 2;
-        int gold_count = Cost % 2;
-        for (int i = 0; i < gold_count; i++)
+        int gold_count = Cost / 2;
+        int ying_count = Cost % 2;
+        for (int i = 0; i < ying_count; i++)
         {
             Spawn_Coin(spawn_point, true, is_thief);
         }
         // exit_action runs only after the last staggered coin, not immediately.
-        StartCoroutine(delay_spawn_coin(diadomd_count, spawn_point, is_thief, exit_action));
+        StartCoroutine(delay_spawn_coin(gold_count, spawn_point, is_thief, exit_action));
 
 
     }

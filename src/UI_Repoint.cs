@@ -16,9 +16,9 @@ public class UI_Repoint : MonoBehaviour
         // above go unused.
         SigleManger_Mono<Game_Manager>.Instance.coin_return_point = SigleManger_Mono<Game_Manager>.Instance.coin_text.transform.position;
     }
-    public static Vector2 ScreenPointToWorldPoint(Vector2 scrennn_pint)
+    public static Vector2 ScreenPointToWorldPoint(Vector2 screen_point)
     {
-        return Camera.main.ScreenToWorldPoint(scrennn_pint);
+        return Camera.main.ScreenToWorldPoint(screen_point);
     }
     public static Vector3 UIPointToScreenPoint(Vector3 Uipoint)
     {

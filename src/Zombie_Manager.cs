@@ -312,11 +312,11 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
     /// </summary>
     public int  Get_emopty_point()
     {
-        int sum = Counter_state.FindAll(i => { return !i.is_emopty; }).Count;
+        int free_count = Counter_state.FindAll(i => { return !i.is_emopty; }).Count;
 
-        if (sum > 0)
+        if (free_count > 0)
         {
-            return Counter_state.FindAll(i => { return !i.is_emopty; })[Random.Range(0, sum)].number;
+            return Counter_state.FindAll(i => { return !i.is_emopty; })[Random.Range(0, free_count)].number;
         }
 
         return 0;
@@ -339,9 +339,9 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
             coun.is_emopty = true;
             Counter_state[point] = coun;
 
-            Vector3 coin_spawn_point = zero_point.position + Vector3.right * Gap * point;
+            Vector3 counter_position = zero_point.position + Vector3.right * Gap * point;
 
-            newzombie.transform.position = coin_spawn_point;
+            newzombie.transform.position = counter_position;
             newzombie.inite_Zombie(point);
             newzombie.enter_shop();
           
@@ -362,28 +362,28 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
             last_spawn_time = Time.time;
             //消费者在柜台
 
-            int sum = Counter_state.FindAll(i => { return !i.is_emopty; }).Count;
+            int free_count = Counter_state.FindAll(i => { return !i.is_emopty; }).Count;
 
 
 
-            if(sum > 0)
+            if(free_count > 0)
             {
                 Zombie_Base newzombie = SigleManger_Mono<Spawn_Manager>.Instance.Spawn_Zombie(Random_zombie());
                 if (newzombie != null)
                 {
                     // The slot is marked taken before the 2 s walk, so a spawn during the walk
                     // cannot choose it.
-                    int point = Counter_state.FindAll(i => { return !i.is_emopty; })[Random.Range(0, sum)].number;
+                    int point = Counter_state.FindAll(i => { return !i.is_emopty; })[Random.Range(0, free_count)].number;
                     counter_point coun = new counter_point();
                     coun.number = point;
                     coun.is_emopty = true;
                     Counter_state[point] = coun;
 
-                    Vector3 coin_spawn_point = zero_point.position + Vector3.right * Gap * point;
+                    Vector3 counter_position = zero_point.position + Vector3.right * Gap * point;
 
                     newzombie.transform.localPosition = Vector3.zero;
                     newzombie.inite_Zombie(point);
-                    newzombie.transform.DOMove(coin_spawn_point, 2.0f).onComplete += () =>
+                    newzombie.transform.DOMove(counter_position, 2.0f).onComplete += () =>
                     {
                         newzombie.enter_shop();
 
@@ -439,15 +439,15 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
             sum += item.spawn_rate;
         }
 
-        float rateSum = 100.0f / sum;
+        float scale = 100.0f / sum;
 
-        float times = Random.Range(0, 100);
-        float cycle = 0;
+        float roll = Random.Range(0, 100);
+        float band_start = 0;
 
         for (int i = 0; i < zombie_list.Count; i++)
         {
-            cycle += i == 0 ? 0 : zombie_list[i - 1].spawn_rate * rateSum;
-            if (cycle < times && times < zombie_list[i].spawn_rate * rateSum + cycle)
+            band_start += i == 0 ? 0 : zombie_list[i - 1].spawn_rate * scale;
+            if (band_start < roll && roll < zombie_list[i].spawn_rate * scale + band_start)
             {
                 type = zombie_list[i].zomb_type;
             }
@@ -506,9 +506,9 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
         }
         if(thief_zombies.Count < 2)
         {
-            Zombie_Thief zombies = GameObject.Instantiate(thief_zombie_prefab);
-            zombies.gameObject.SetActive(false);
-            thief_zombies.Enqueue(zombies);
+            Zombie_Thief thief = GameObject.Instantiate(thief_zombie_prefab);
+            thief.gameObject.SetActive(false);
+            thief_zombies.Enqueue(thief);
         }
 
         var zomb = thief_zombies.Dequeue();
@@ -571,9 +571,9 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
         point.z = -1.0f;
         if (jump_zombies.Count < 2)
         {
-            Zombie_Jump ball = GameObject.Instantiate(jump_zombie_prefab);
-            ball.gameObject.SetActive(false);
-            jump_zombies.Enqueue(ball);
+            Zombie_Jump jump = GameObject.Instantiate(jump_zombie_prefab);
+            jump.gameObject.SetActive(false);
+            jump_zombies.Enqueue(jump);
         }
 
         var jump_zomb = jump_zombies.Dequeue();
@@ -588,9 +588,9 @@ public class Zombie_Manager : SigleManger_Mono<Zombie_Manager>
         point.z = -1.0f;
         if (jump_zombies.Count < 2)
         {
-            Zombie_Jump ball = GameObject.Instantiate(jump_zombie_prefab);
-            ball.gameObject.SetActive(false);
-            jump_zombies.Enqueue(ball);
+            Zombie_Jump jump = GameObject.Instantiate(jump_zombie_prefab);
+            jump.gameObject.SetActive(false);
+            jump_zombies.Enqueue(jump);
         }
 
         var jump_zomb = jump_zombies.Dequeue();

@@ -197,14 +197,14 @@ public class king_head_anim_trigger : MonoBehaviour
             {
                 // With the lv 2 drink upgrade, the drink type is random between the first two
                 // water_type values; without it, the type is always caco.
-                water_type temp_lv = SigleManger_Mono<Equipment_Manager>.Instance.water_mathci_lv_2 ? (water_type)UnityEngine.Random.Range(0, 2) : water_type.caco;
+                water_type water = SigleManger_Mono<Equipment_Manager>.Instance.water_mathci_lv_2 ? (water_type)UnityEngine.Random.Range(0, 2) : water_type.caco;
                 if (order_menu.Find(i => i.food_name == food_type.NUll) != null)
                 {
-                    order_menu.Find(i => i.food_name == food_type.NUll).Set_Data(food, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food, get_food_parent(food),water_type.caco,creat_Item.Null), temp_lv);
+                    order_menu.Find(i => i.food_name == food_type.NUll).Set_Data(food, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food, get_food_parent(food),water_type.caco,creat_Item.Null), water);
                 }
                 else
                 {
-                    order_menu.Add(new food_Item(food, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food, get_food_parent(food),temp_lv, creat_Item.Null),temp_lv));
+                    order_menu.Add(new food_Item(food, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food, get_food_parent(food),water, creat_Item.Null),water));
                 }
             }
         }

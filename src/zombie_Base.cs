@@ -117,23 +117,23 @@ public class Zombie_Base : MonoBehaviour
     {
         try
         {
-            List<float> rate_temp = new List<float>(SigleManger_Mono<Zombie_Manager>.Instance.food_Count_rate);
-            float sum_temp = 0;
+            List<float> rates = new List<float>(SigleManger_Mono<Zombie_Manager>.Instance.food_Count_rate);
+            float band_start = 0;
             int count = 0;
-            if (rate_temp.Count < 2)
+            if (rates.Count < 2)
             {
                 count = 1;
             }
             else
             {
-                float _tmep = UnityEngine.Random.Range(0, 100);
-                for (int i = 1; i < rate_temp.Count; i++)
+                float roll = UnityEngine.Random.Range(0, 100);
+                for (int i = 1; i < rates.Count; i++)
                 {
                     // Cumulative bound: e.g. rates [_,40,30] give count 2 for rolls in 0..40 and
                     // count 3 for rolls in 40..70; a roll on an edge or past the sum leaves count
                     // 0, so only the wrap is ordered.
-                    sum_temp += i == 1 ? 0 : rate_temp[i - 1];
-                    if (sum_temp < _tmep && _tmep < rate_temp[i] + sum_temp)
+                    band_start += i == 1 ? 0 : rates[i - 1];
+                    if (band_start < roll && roll < rates[i] + band_start)
                     {
                         count = i + 1;
                     }
@@ -208,15 +208,15 @@ public class Zombie_Base : MonoBehaviour
         int count = (UnityEngine.Random.Range(0, 10) < 6) ? 1 : 2;
         for (int i = 0; i < count; i++)
         {
-            creat_Item _tep_unfill = random_unfill();
+            creat_Item unfill = random_unfill();
             // Entries served earlier (marked NUll) are reused before the list grows.
             if (order_menu.Find(i => i.food_name == food_type.NUll) != null) 
             {
-                order_menu.Find(i => i.food_name == food_type.NUll).Set_Data(food_type.沙威玛, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food_type.沙威玛, get_food_parent(food_type.沙威玛), water_type.caco, _tep_unfill), _tep_unfill);
+                order_menu.Find(i => i.food_name == food_type.NUll).Set_Data(food_type.沙威玛, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food_type.沙威玛, get_food_parent(food_type.沙威玛), water_type.caco, unfill), unfill);
             }
             else
             {
-                order_menu.Add(new food_Item(food_type.沙威玛, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food_type.沙威玛, get_food_parent(food_type.沙威玛), water_type.caco, _tep_unfill), _tep_unfill));
+                order_menu.Add(new food_Item(food_type.沙威玛, SigleManger_Mono<Spawn_Manager>.Instance.spawn_Food_image(food_type.沙威玛, get_food_parent(food_type.沙威玛), water_type.caco, unfill), unfill));
             }
         }
     }
@@ -323,33 +323,33 @@ public class Zombie_Base : MonoBehaviour
     /// </summary>
     public void Calculate_Cost(food_type food_name, List<creat_Item> unfill_item = null, bool need_unfillm = false, bool is_confirm = false, bool is_hit = false)
     {
-        int _tep = 0;
-        string _temp_text = "费用=";
+        int price = 0;
+        string price_text = "费用=";
         switch (food_name)
         {
             case food_type.沙威玛:
                 {
-                    _tep = SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item.Count * 2 + ((is_hit) ? 3 : 0);
+                    price = SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item.Count * 2 + ((is_hit) ? 3 : 0);
                     int _unfill_count = unfill_item == null ? 0 : unfill_item.Count;
                     if (!need_unfillm)
                     {
-                        _tep -= _unfill_count * 2;
+                        price -= _unfill_count * 2;
                     }
                     else
                     {
                         if (is_confirm)
                         {
-                            _tep = (int)(_tep * 1.2f);
+                            price = (int)(price * 1.2f);
                         }
                         else
                         {
-                            _tep -= _unfill_count * 2;
+                            price -= _unfill_count * 2;
                         }
                     }
-                    _temp_text += $"沙威玛：{_tep}" + "+";
+                    price_text += $"沙威玛：{price}" + "+";
                     // A negative price is only logged, not clamped, and is still added to
                     // Sum_cost.
-                    if (_tep < 0)
+                    if (price < 0)
                     {
                         Debug.Log("erro");
                         Debug.Log("最大配料" + SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item.Count + ",缺少配料" + unfill_item.Count);
@@ -358,20 +358,20 @@ public class Zombie_Base : MonoBehaviour
                 }
                 break;
             case food_type.大蒜:
-                _tep += 6;
-                _temp_text += $"大蒜：{_tep}" + "+";
+                price += 6;
+                price_text += $"大蒜：{price}" + "+";
                 break;
             case food_type.阳光菇:
-                _tep += 4;
-                _temp_text += $"阳光菇：{_tep}" + "+";
+                price += 4;
+                price_text += $"阳光菇：{price}" + "+";
                 break;
             case food_type.饮料:
-                _tep += 4;
-                _temp_text += $"饮料：{_tep}" + "+";
+                price += 4;
+                price_text += $"饮料：{price}" + "+";
                 break;
         }
-        Sum_cost += _tep;
-        order_text += _temp_text;
+        Sum_cost += price;
+        order_text += price_text;
     }
     #endregion
     #region 信息刷新
@@ -404,14 +404,14 @@ public class Zombie_Base : MonoBehaviour
         {
             if (order_menu.Find(i => i.food_name == food_type.沙威玛) != null)
             {
-                food_Item _temp = null;
+                food_Item target = null;
                 bool _is_fit = false;
                 // For an exclusion wrap, only a wrap whose exclusion matches unfill_item[0] counts
                 // as a fit; unfill_item must be non-empty here.
                 if (isunfill_shawma)
                 {
-                    var temp = order_menu.FindAll(i => i.food_name == food_type.沙威玛);
-                    foreach (var it in temp)
+                    var wraps = order_menu.FindAll(i => i.food_name == food_type.沙威玛);
+                    foreach (var it in wraps)
                     {
                         if (it.is_unfill_shawema)
                         {
@@ -419,12 +419,12 @@ public class Zombie_Base : MonoBehaviour
                             if (unfill_item[0] == it.unfill)
                             {
                                 Debug.Log("找到符合忌口的沙威玛");
-                                _temp = it;
+                                target = it;
                                 _is_fit = true;
                             }
-                            if (_temp != null) 
+                            if (target != null) 
                             {
-                                _temp = it; 
+                                target = it; 
                                 break;
                             }
                         }
@@ -432,25 +432,25 @@ public class Zombie_Base : MonoBehaviour
                 }
                 else
                 {
-                    var temp = order_menu.FindAll(i => i.food_name == food_type.沙威玛);
-                    foreach (var it in temp)
+                    var wraps = order_menu.FindAll(i => i.food_name == food_type.沙威玛);
+                    foreach (var it in wraps)
                     {
                         if (!it.is_unfill_shawema)
                         {
-                            _temp = it;
+                            target = it;
                             break;
                         }
                     }
                 }
                 // No fitting wrap: any remaining wrap is served, with no exclusion bonus.
-                if (_temp == null)
+                if (target == null)
                 {
                     Debug.Log("没有找到符合忌口的沙威玛");
-                    _temp = order_menu.Find(i => i.food_name == food_type.沙威玛);
+                    target = order_menu.Find(i => i.food_name == food_type.沙威玛);
                 }
-                Calculate_Cost(food_type.沙威玛, unfill_item, _temp.is_unfill_shawema, _is_fit, ishite);
-                _temp.food_icon.color = complite_color;
-                _temp.food_name = food_type.NUll;
+                Calculate_Cost(food_type.沙威玛, unfill_item, target.is_unfill_shawema, _is_fit, ishite);
+                target.food_icon.color = complite_color;
+                target.food_name = food_type.NUll;
                 audio_play.playe_random_audio("eat");
                 complite_order_state();
 
