@@ -32,8 +32,7 @@ public class Archidata_system : MonoBehaviour
         try
         {
             string fileText = File.ReadAllText(saveFilePath);
-            T data = JsonUtility.FromJson<T>(fileText);
-            return data;
+            return JsonUtility.FromJson<T>(fileText);
         }
         catch (Exception ex)
         {

@@ -37,7 +37,7 @@ public class Equip_Lajiao_shas : Equipment_Base
         if (is_return) {
             return;
         }
-        Collider2D[] coll = (Collider2D[])Physics2D.OverlapCircleAll(transform.position, 1.5f, LayerMask.GetMask(new string[] { "equip" }));
+        Collider2D[] coll = Physics2D.OverlapCircleAll(transform.position, 1.5f, LayerMask.GetMask("equip"));
         // The bottle sits on the "equip" layer itself, so more than one hit is needed for any
         // other collider to be in range.
         if (coll.Length > 1) {

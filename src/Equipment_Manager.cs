@@ -71,7 +71,7 @@ public class Equipment_Manager : SigleManger_Mono<Equipment_Manager>
         }
 
         // The king flag is set only when garlic, grill and drink are all present.
-        if (dasuan_ac & Kaojiao_ac && drink_ac)
+        if (dasuan_ac && Kaojiao_ac && drink_ac)
         {
             SigleManger_Mono<Zombie_Manager>.Instance.had_zombie_king_equip = true;
            

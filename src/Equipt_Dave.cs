@@ -145,7 +145,7 @@ public class Equipt_Dave : Equipment_Base
             Yumi_ban.SetActive(true);
             // The delivery starts 5 units to the right of the board and flies onto it.
             Yumi_ban.transform.position = euqipbase.transform.position + Vector3.right * 5;
-            Yumi_ban.transform.DOMove((euqipbase as Equip_Cuttable).transform.position, 0.5f).onComplete += () =>
+            Yumi_ban.transform.DOMove(euqipbase.transform.position, 0.5f).onComplete += () =>
             {
                 Yumi_ban.SetActive(false);
                 euqipbase.fill_Itme();

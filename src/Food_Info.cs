@@ -138,7 +138,7 @@ public class Food_Info : MonoBehaviour
             }
             // The icon list is indexed by the creat_Item enum value, so its order must match that
             // enum.
-            item_icom[((int)dont_fills[0])].SetActive(true);
+            item_icom[(int)dont_fills[0]].SetActive(true);
         }
     }
 

@@ -76,9 +76,8 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
     public void inite_game_info()
     {
         // next_day is read before game_time so the time limit matches the day being played.
-        int temp = PersistentSingleton<System_ArchiveData_StoreData>.Instance.next_day();
-        cur_day = temp;
-        day.text = temp.ToString();
+        cur_day = PersistentSingleton<System_ArchiveData_StoreData>.Instance.next_day();
+        day.text = cur_day.ToString();
         game_time = PersistentSingleton<System_ArchiveData_StoreData>.Instance.get_game_time();
     }
 

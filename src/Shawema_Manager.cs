@@ -114,8 +114,7 @@ public class Shawema_Manager : SigleManger_Mono<Shawema_Manager>
         // Fillings from the previous wrap are dropped before a new one spawns.
         oncreat_fills.Clear();
         Cur_Create_Shawema++; //未生成过函饼 则当前函饼次数+1
-        shawema comshawema = SigleManger_Mono<Spawn_Manager>.Instance.spawn_Shawema(start_point); //生成新函饼填充点为start_point
-        On_Creat_Shawema = comshawema; //记录函饼
+        On_Creat_Shawema = SigleManger_Mono<Spawn_Manager>.Instance.spawn_Shawema(start_point); //生成新函饼填充点为start_point，记录函饼
         return true;
     }
     public com_shawema spawn_Comd_shawema() // 生成填饱函饼

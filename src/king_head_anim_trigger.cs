@@ -158,7 +158,7 @@ public class king_head_anim_trigger : MonoBehaviour
         creat_Item cur_unfill = creat_Item.Null;
         // Stage 1 never asks for a shawarma with a missing filling.
         if (stage_lv == 1) return cur_unfill;
-        else cur_unfill = (SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item)[UnityEngine.Random.Range(0,SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item.Count)];
+        else cur_unfill = SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item[UnityEngine.Random.Range(0,SigleManger_Mono<Shawema_Manager>.Instance.max_fill_item.Count)];
         return cur_unfill;
     }
 

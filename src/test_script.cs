@@ -9,11 +9,10 @@ public class test_script : MonoBehaviour
 
     private void Start()
     {
-        Vector3 to_camera = Camera.main.transform.position - transform.position; ;
+        Vector3 to_camera = Camera.main.transform.position - transform.position;
         // Cross(up, to_camera) is horizontal and perpendicular to the view line; its length scales
         // with the camera distance, and it is zero if the camera is straight above.
         Vector3 side = Vector3.Cross(Vector3.up, to_camera);
-        Vector3 vector32 = Vector3.Cross(to_camera, side);
         transform.forward = to_camera;
         obj.transform.position = transform.position + side;
     }

@@ -572,7 +572,7 @@ public class food_Item
         is_unfill_shawema = false;
         water_typ = water;
         unfill = _unfills;
-        is_unfill_shawema = (_unfills == creat_Item.Null) ? false : true;
+        is_unfill_shawema = _unfills != creat_Item.Null;
     }
     /// <summary>
     /// Drink overloads leave unfill and the exclusion flag untouched.
@@ -590,7 +590,7 @@ public class food_Item
         is_unfill_shawema = false;
         water_typ = water;
         unfill = _unfills;
-        is_unfill_shawema = (_unfills == creat_Item.Null) ? false : true;
+        is_unfill_shawema = _unfills != creat_Item.Null;
     }
     public void Set_Data(food_type name, Image add_iamge, water_type water)
     {
