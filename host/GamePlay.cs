@@ -75,7 +75,7 @@ public static partial class Scenes
         spawn.shawema_prefab = Wrap(prefabs);
         spawn.comd_shawema_prefab = DoneWrap(prefabs);
         spawn.coin_prefab = CoinPrefab(prefabs);
-        spawn.shawema_target = Obj("WrapSpot", null, -2, -1.5f).transform;
+        spawn.shawema_target = Obj("WrapSpot", null, -2, TopRow).transform;
         spawn.shawema_food = Image("WrapIcon", prefabs);
         var tag = Add<Shawema_tag>(spawn.shawema_food.gameObject);
         tag.tag_root = Ui("TagRoot", spawn.shawema_food.transform);
@@ -100,7 +100,7 @@ public static partial class Scenes
         // ---------- managers ----------
         shawemas.max_Create_Shawema = 1;
         shawemas.Max_Complite_Shawema = 3;
-        shawemas.shawema_shaders = new[] { Marker("TableSpot0", null, -0.5f, -1.5f, false), Marker("TableSpot1", null, -0.5f, -0.3f, false),
+        shawemas.shawema_shaders = new[] { Marker("TableSpot0", null, -0.5f, TopRow, false), Marker("TableSpot1", null, -0.5f, -0.3f, false),
             Marker("TableSpot2", null, 0.7f, -0.3f, false) };
 
         equipment.normal_mate = Mat("normal");

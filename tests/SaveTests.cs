@@ -87,7 +87,7 @@ public class SaveTests : Fresh
         ArchiveData_manager manager = null;
         Engine.RegisterScene("save_test", () => manager = new GameObject("ArchiveData_manager").AddComponent<ArchiveData_manager>());
         Engine.LoadNow("save_test");
-        Engine.Step(1f / 60);
+        Engine.Step(Host.Frame);
         Assert.True(Archidata_system.SaveFileExists(manager.Fill_name));
         Assert.Same(manager, ArchiveData_manager.Instance);
         Assert.Equal(5, manager.Data.day);
