@@ -89,21 +89,21 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
 
 
         //创建装备data队列
-        foreach (StroeItemData obj in dataList)
+        foreach (StroeItemData item in dataList)
         {
 
-            int tempLevel = obj.itemLevel;
+            int level = item.itemLevel;
             // These five items get one extra level, so a stored level of 0 still yields level 1
             // and they are always equipped.
-            if (obj.name == Equipment_Name.采集机 || obj.name == Equipment_Name.灌肠器 || obj.name == Equipment_Name.饼铛 || obj.name == Equipment_Name.圆饼 || obj.name == Equipment_Name.菜板)
+            if (item.name == Equipment_Name.采集机 || item.name == Equipment_Name.灌肠器 || item.name == Equipment_Name.饼铛 || item.name == Equipment_Name.圆饼 || item.name == Equipment_Name.菜板)
             {
-                tempLevel++;
+                level++;
             }
 
             // Any other item with level 0 is not owned and is left out of the round.
-            if (tempLevel != 0)
+            if (level != 0)
             {
-                equip_data_list.Add(new Equipment_Data(obj.name, tempLevel));
+                equip_data_list.Add(new Equipment_Data(item.name, level));
             }
         }
         // The three basic ingredient trays are added at level 1 every round regardless of the
@@ -221,8 +221,7 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
         Time.timeScale = 0;
         // The next day comes from the displayed day text, so that label must hold a plain integer
         // or int.Parse throws.
-        int tempday = int.Parse(day.text) + 1;
-        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(tempday);
+        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(int.Parse(day.text) + 1);
         if (SigleManger_Mono<Zombie_Manager>.Instance.is_zombie_king)
         {
             PersistentSingleton<System_ArchiveData_StoreData>.Instance.add_zombieking_clock(5);
@@ -254,9 +253,7 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
         is_end = true;
         SigleManger_Mono<Input_Manager>.Instance.dont_input = true;
         Time.timeScale = 0;
-        int tempday = int.Parse(day.text) + 1;
-
-        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(tempday);
+        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(int.Parse(day.text) + 1);
         // An explicit clock_add wins; otherwise a zombie king round still adds 5, so the bonus is
         // never added twice here.
         if (clock_add != 0)
@@ -288,8 +285,7 @@ public class Game_Manager : SigleManger_Mono<Game_Manager>
     {
         // Sets the same day the round end saved; the king clock bonus is added only if the round
         // end has not already saved it.
-        int tempday = int.Parse(day.text) + 1;
-        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(tempday);
+        PersistentSingleton<System_ArchiveData_StoreData>.Instance.set_day(int.Parse(day.text) + 1);
         if (SigleManger_Mono<Zombie_Manager>.Instance.is_zombie_king && !is_end)
         {
             PersistentSingleton<System_ArchiveData_StoreData>.Instance.add_zombieking_clock(5);
