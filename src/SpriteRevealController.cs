@@ -24,7 +24,7 @@ public class SpriteRevealController : MonoBehaviour
     }
 
 
-    // The own copy is not freed with the object.
+    // Frees the own copy together with the object.
     void OnDestroy()
     {
         Destroy(material);
